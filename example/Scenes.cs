@@ -122,8 +122,8 @@ public static class Scenes
         room.size = new Vector3(6, 4, 6);
         room.isTrigger = true;
         house.AddComponent<house>();
-        GameObject door = new GameObject("Door");
-        door.transform.localPosition = new Vector3(-4.5f, 1.5f, 0.5f);
+        GameObject door = Child("Door", house.transform);
+        door.transform.localPosition = new Vector3(3.5f, -1, 0);
         door.AddComponent<BoxCollider>().size = new Vector3(1, 2, 0.2f);
         door.AddComponent<trigger>().player = viking;
 

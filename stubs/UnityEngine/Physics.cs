@@ -7,13 +7,12 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public Vector3 center;
         public bool isTrigger;
 
         internal virtual Vector3 Size() { return new Vector3(); }
 
-        internal Vector3 min { get { return transform.position + center - 0.5f * Scaled(); } }
-        internal Vector3 max { get { return transform.position + center + 0.5f * Scaled(); } }
+        internal Vector3 min { get { return transform.position - 0.5f * Scaled(); } }
+        internal Vector3 max { get { return transform.position + 0.5f * Scaled(); } }
 
         Vector3 Scaled()
         {
@@ -29,20 +28,18 @@ namespace UnityEngine
         internal override Vector3 Size() { return size; }
     }
 
+    // Radius 0.5 and height 2, as Unity gives a new one.
     public class CapsuleCollider : Collider
     {
-        public float radius = 0.5f;
-        public float height = 2;
-
-        internal override Vector3 Size() { return new Vector3(2 * radius, height, 2 * radius); }
+        internal override Vector3 Size() { return new Vector3(1, 2, 1); }
     }
 
     public enum ForceMode { Impulse }
 
     public class Rigidbody : Component
     {
-        public float mass = 1;
-        public Vector3 velocity;
+        internal float mass = 1;
+        internal Vector3 velocity;
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -57,9 +54,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
-
-        // The enabled camera tagged MainCamera.
+        // The camera tagged MainCamera.
         public static Camera main
         {
             get
@@ -69,10 +64,11 @@ namespace UnityEngine
             }
         }
 
-        // The ray from the camera through a point in screen pixels, y counted from the bottom.
+        // The ray from the camera through a point in screen pixels, y counted from the bottom; the
+        // view is 60 degrees high.
         public Ray ScreenPointToRay(Vector3 p)
         {
-            float k = (float)Math.Tan(fieldOfView * Math.PI / 360) / (Screen.height / 2f);
+            float k = (float)Math.Tan(Math.PI / 6) / (Screen.height / 2f);
             Vector3 d = new Vector3((p.x - Screen.width / 2f) * k, (p.y - Screen.height / 2f) * k, 1);
             return new Ray(transform.position, transform.rotation * d);
         }
@@ -168,6 +164,8 @@ namespace UnityEngine
             PlayerLoop.Send(c.gameObject, message, trigger ? (object)own : new Collision { transform = rb.transform });
         }
 
+        // The body moves as one box, so a collider kept apart from any of its colliders is kept
+        // apart from the whole body.
         static bool Apart(Collider[] own, Collider c)
         {
             foreach (Collider o in own) if (ignored.Contains((o, c))) return true;
