@@ -72,7 +72,7 @@ public static class Program
         for (int i = 0; i < Math.Max(frames, 1) && !Application.quit; i++)
         {
             // Keys and buttons go down on the first frame of the line only.
-            Input.down = new HashSet<KeyCode>(i == 0 ? Input.held : new HashSet<KeyCode>());
+            Input.down = i == 0 ? new HashSet<KeyCode>(Input.held) : new HashSet<KeyCode>();
             Input.buttonsDown = i == 0 ? (bool[])Input.buttons.Clone() : new bool[2];
             PlayerLoop.Frame(i == 0 ? pointer : null);
         }
