@@ -79,7 +79,7 @@ public static class Scenes
         eye.AddComponent<Camera>();
         eye.AddComponent<perspective>();
 
-        new GameObject("Sun").AddComponent<day_light>().day_time = 10;
+        new GameObject("Sun").AddComponent<day_light>().day_time = 100;
 
         GameObject ground = new GameObject("Ground");
         ground.tag = "ground";

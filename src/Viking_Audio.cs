@@ -13,13 +13,12 @@ public class Viking_Audio : MonoBehaviour {
         // Movement keys take priority; the jump sound plays only while no movement key is held.
         if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D)) {
             if (Input.GetKey(KeyCode.LeftShift)) {
-                // Play restarts the clip every frame the keys are held.
-                RunningSource.Play();
+                if (!RunningSource.isPlaying) RunningSource.Play();
             } else {
-                WalkingSource.Play();
+                if (!WalkingSource.isPlaying) WalkingSource.Play();
             }
         } else if (Input.GetKey(KeyCode.Space)) {
-            JumpingSource.Play();
+            if (!JumpingSource.isPlaying) JumpingSource.Play();
         }
     }
 }

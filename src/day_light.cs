@@ -30,7 +30,7 @@ public class day_light : MonoBehaviour {
         if (!controller.pause)
         {
             // 持續增加的時間
-            nowtime += 1 / day_time * Time.deltaTime * day_speed;
+            nowtime += Time.deltaTime * day_speed;
 
             // 如果nowtime超過一天就減一天
             if (nowtime > day_time)

@@ -90,7 +90,7 @@ public class dragon_control : MonoBehaviour {
                 Debug.Log(facing_dir);
 
                 //要只修改y軸得角度，就指定localRotation，如果改transform.rotation的話x或z軸就會隨者Y的轉動而有不一樣的角度
-                transform.localRotation = Quaternion.Euler(transform.localRotation.x, facing_dir, transform.localRotation.z);
+                transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, facing_dir, transform.localEulerAngles.z);
 
                 animator.SetFloat("speed", 10);
                 Vector3 m = playerObj.transform.position;

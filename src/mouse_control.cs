@@ -55,12 +55,11 @@ public class mouse_control : MonoBehaviour {
                 if (Physics.Raycast(ray, out hit)) {
                     id = get_id.GetComponent<Get_slot_id>().id; //Get the slot unique id number to see which slot is currently choice.
                     // Assumes at least nine slots; fewer makes the index throw. Only the first
-                    // slot holding this ID is read.
+                    // slot holding this ID is read; with none, amount stays 0 and nothing is placed.
+                    amount = 0;
                     for (int i = 0; i < 9; i++) { //Go throgh the slots and check if the slot has item.
                         if (slots[i].transform.childCount > 0) {
                             if (id == slots[i].transform.GetChild(0).GetComponent<ItemData>().item.ID) { //Found a slot whith udentical ID number.
-                                // amount keeps its old value when no slot matches, so a stale
-                                // count can still allow placing.
                                 amount = slots[i].transform.GetChild(0).GetComponent<ItemData>().amount; //If a match is found, get the amount oh the item in the slot.
                                 break;
                             }

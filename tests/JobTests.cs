@@ -199,12 +199,14 @@ public class JobTests
     public void Day_light_circles_faster_with_k_and_stands_while_paused()
     {
         Game();
-        Transform sun = Object.FindObjectOfType<day_light>().transform;
+        day_light light = Object.FindObjectOfType<day_light>();
+        Transform sun = light.transform;
         Func<double> angle = () => Math.Atan2(sun.localPosition.y, sun.localPosition.z);
         double start = angle();
         Program.Play("10");
         double step = angle() - start;
-        Assert.True(step > 0);
+        // A turn takes day_time seconds.
+        Assert.Equal(2 * Math.PI * 10 * Time.deltaTime / light.day_time, step, 4);
         start = angle();
         Program.Play("10 k");
         Assert.Equal(5 * step, angle() - start, 4);

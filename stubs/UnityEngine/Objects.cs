@@ -182,6 +182,19 @@ namespace UnityEngine
             set { localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value; }
         }
 
+        // Degrees: the x, y and z that Quaternion.Euler turns into localRotation.
+        public Vector3 localEulerAngles
+        {
+            get
+            {
+                Quaternion q = localRotation;
+                double x = Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+                double y = Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+                double z = Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+                return (float)(180 / Math.PI) * new Vector3((float)x, (float)y, (float)z);
+            }
+        }
+
         internal override Component Copy()
         {
             Transform t = (Transform)base.Copy();
