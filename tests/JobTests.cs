@@ -241,11 +241,12 @@ public class JobTests
         {
             Transform d = Dragons().Select(x => x.transform).OrderBy(x => Vector3.Distance(x.position, Viking.position)).First();
             Vector3 was = d.position, to = d.position - Viking.position;
-            string key = Turn(d.position);
-            Program.Play(key ?? (to.x * to.x + to.z * to.z > 1 ? "w" : ""));
+            string key = Turn(d.position) ?? (to.x * to.x + to.z * to.z > 1 ? "w" : "");
+            Program.Play(key);
             float dist = Vector3.Distance(was, Viking.position);
             Vector3 ahead = d.rotation * new Vector3(0, 0, 1), back = Viking.position - d.position;
-            if (dist > 3 && dist < 20 && back.x * back.x + back.z * back.z > 4)
+            // While the Viking stands, the dragon's heading still points at it after the step.
+            if (dist > 3 && dist < 20 && key != "w")
                 chased |= Vector3.Distance(d.position, Viking.position) < dist
                     && Math.Abs(Math.IEEERemainder(Math.Atan2(ahead.x, ahead.z) - Math.Atan2(back.x, back.z), 2 * Math.PI)) < 0.01;
         }
