@@ -13,7 +13,7 @@ public class day_light : MonoBehaviour {
     // 目前時間
     private float nowtime;
     //每一幀走過的夾角
-    private float angel;
+    private float angle;
 
     // 太陽半徑
     private int length = 2000; 
@@ -21,7 +21,7 @@ public class day_light : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // localPosition是相對於他的父物件的座標，這行指令的目的是將太陽設置在球的正上方
-        transform.localPosition = new Vector3(0, 0, -2000);
+        transform.localPosition = new Vector3(0, 0, -length);
 	}
 	
 	// Update is called once per frame
@@ -39,11 +39,11 @@ public class day_light : MonoBehaviour {
                 nowtime -= day_time;
             }
             //一天的角度換算成弧度，然後一幀前進的角度
-            angel = Mathf.PI * nowtime / day_time * 2;
+            angle = Mathf.PI * nowtime / day_time * 2;
 
             // For example nowtime at a quarter of day_time gives an angle of PI/2, putting the sun
             // at height 2000.
-            transform.localPosition = new Vector3(0, length * (float)System.Math.Sin(angel), length * (float)System.Math.Cos(angel));
+            transform.localPosition = new Vector3(0, length * (float)System.Math.Sin(angle), length * (float)System.Math.Cos(angle));
 
             // 這條指令讓太陽一直對著家的方向
             transform.localRotation = Quaternion.Euler(180 - nowtime / day_time * 360, 0, 0);
