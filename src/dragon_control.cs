@@ -83,18 +83,16 @@ public class dragon_control : MonoBehaviour {
             //---距離3~20之間---//
             else if (dist > 3)
             {
-                Vector3 e = playerObj.transform.position;
                 // Atan2(dx, dz) gives the yaw in degrees measured from +z, which matches Unity's Y
                 // rotation.
-                float facing_dir = Mathf.Atan2(e.x - transform.position.x, playerObj.transform.position.z - transform.position.z) / Mathf.PI * 180;
+                float facing_dir = Mathf.Atan2(playerObj.transform.position.x - transform.position.x, playerObj.transform.position.z - transform.position.z) / Mathf.PI * 180;
                 Debug.Log(facing_dir);
 
                 //要只修改y軸得角度，就指定localRotation，如果改transform.rotation的話x或z軸就會隨者Y的轉動而有不一樣的角度
                 transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, facing_dir, transform.localEulerAngles.z);
 
                 animator.SetFloat("speed", 10);
-                Vector3 m = playerObj.transform.position;
-                Vector3 move = new Vector3(m.x - transform.position.x, playerObj.transform.position.y - transform.position.y, playerObj.transform.position.z - transform.position.z);
+                Vector3 move = new Vector3(playerObj.transform.position.x - transform.position.x, playerObj.transform.position.y - transform.position.y, playerObj.transform.position.z - transform.position.z);
                 // The step scales with the distance, so the enemy slows as it closes in; at 20
                 // units and speed 0.02 it moves 0.4 units per second.
                 transform.position += moving_speed * Time.deltaTime * move;
