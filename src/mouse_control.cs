@@ -68,7 +68,7 @@ public class mouse_control : MonoBehaviour {
                     // Item IDs 0, 1 and 2 map to dirt, stone and gold ore, matching the AddItem
                     // calls above.
                     if (id == 0 && amount > 0) {  //If the slot choice is dirt.
-                        block = Instantiate(dirt) as GameObject; //Copy the Dirt object as a Block.
+                        block = Instantiate(dirt); //Copy the Dirt object as a Block.
                         // Floor snaps the hit to the unit grid, then half the scale centres the
                         // block; e.g. hit (3.7, 0.2, -1.4) with scale 1 gives (3.5, 1.0, -1.5).
                         block.transform.position = new Vector3( //Set the block is half point in the normal towards the ground.
@@ -78,7 +78,7 @@ public class mouse_control : MonoBehaviour {
                             );
                         inv.RemoveItem(id); //Remove the item from the inventory.
                     } else if (id == 1 && amount > 0) {  //If the slot choice is stone.
-                        block = Instantiate(stone) as GameObject; //Copy the Stone object as a Block.
+                        block = Instantiate(stone); //Copy the Stone object as a Block.
                         block.transform.position = new Vector3( //Set the block is half point in the normal towards the ground.
                             Mathf.Floor(hit.point.x) + block.transform.localScale.x / 2,
                             Mathf.Floor(hit.point.y) + block.transform.localScale.y / 2 + 0.5f,
@@ -86,7 +86,7 @@ public class mouse_control : MonoBehaviour {
                             );
                         inv.RemoveItem(id); //Remove the item from the inventory.
                     } else if (id == 2 && amount > 0) {  //If the slot choice is gold ore.
-                        block = Instantiate(gold_ore) as GameObject; //Copy the Gold ore object as a Block.
+                        block = Instantiate(gold_ore); //Copy the Gold ore object as a Block.
                         block.transform.position = new Vector3( //Set the block is half point in the normal towards the ground.
                             Mathf.Floor(hit.point.x) + block.transform.localScale.x / 2,
                             Mathf.Floor(hit.point.y) + block.transform.localScale.y / 2 + 0.5f,
