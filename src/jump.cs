@@ -38,7 +38,7 @@ public class jump : MonoBehaviour {
             // The flag is cleared before the impulse so that holding Space cannot jump again in
             // mid-air.
             on_ground = false;
-            transform.localScale = new Vector3(1, 1, 1);
+            transform.localScale = Vector3.one;
             // An upward impulse of 10 is applied, so the jump height depends on the Rigidbody's
             // mass.
             rb.AddForce (new Vector3(0, 10.0f, 0), ForceMode.Impulse);
