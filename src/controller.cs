@@ -56,7 +56,7 @@ public class controller : MonoBehaviour {
 
     }
 
-    void syspend()
+    void suspend()
     {
 
     }
